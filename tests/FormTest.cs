@@ -36,6 +36,7 @@ namespace DelayedSMSSender_CF2.Tests
             Console.SetOut(stdout);
             // An answer left waiting by a failed test must not answer the next test's forms.
             answers.ForEach(t => t.Stop());
+            answers.Clear();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 f.Dispose();
