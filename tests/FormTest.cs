@@ -61,7 +61,8 @@ namespace DelayedSMSSender_CF2.Tests
 
         protected MainForm Start()
         {
-            // A first run at zero seconds would store what the program reads as a licence.
+            // A first run at zero seconds (or one that rolls over to it) would store what the
+            // program reads as a licence.
             while (DateTime.Now.Second % 59 == 0)
             {
                 Thread.Sleep(100);
