@@ -41,9 +41,17 @@ namespace DelayedSMSSender_CF2
             DateTime now = DateTime.Now;
             // The delay is measured from now to the picker value, in milliseconds. For example, a
             // picker value 15 minutes ahead gives 900000, and 24 hours gives 86400000, which still
-            // fits in an int.
+            // fits in an int; past about 24.8 days it does not. A time already passed sends at the
+            // first tick.
             TimeSpan ts = dateTimePicker.Value - now;
-            int interval = Convert.ToInt32(ts.TotalMilliseconds);
+            if (ts.TotalMilliseconds > Int32.MaxValue)
+            {
+                MessageBox.Show(
+                    "Please choose a time less than 24 days ahead!", "DelayedSMSSender",
+                    MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return;
+            }
+            int interval = Convert.ToInt32(Math.Max(1, ts.TotalMilliseconds));
             // recipient.Text holds the display form "Name <number>", used only for the Pending
             // list. The message itself goes to the bare number in recipient_number.
             delaytimer d = new delaytimer(recipient.Text, interval, new SmsMessage(recipient_number, smsmessage.Text));

@@ -61,6 +61,16 @@ namespace DelayedSMSSender_CF2.Tests
         }
 
         [Fact]
+        public void SendAtAPassedTimeGoesAtOnceAndTooFarAheadIsRefused()
+        {
+            Start();
+            Assert.Equal("Message has been queued", Send(0, "late", TimeSpan.FromMinutes(-1)));
+            Wait(1);
+            Assert.Equal("SMS to +15550100: late" + NL, sent.ToString());
+            Assert.Equal("Please choose a time less than 24 days ahead!", Send(1, "far", TimeSpan.FromDays(25)));
+        }
+
+        [Fact]
         public void PendingListsQueuedRecipientsAndDoneCloses()
         {
             Start();
