@@ -34,11 +34,20 @@ namespace DelayedSMSSender_CF2
 
         void timer_Tick(object sender, EventArgs e)
         {
-            sms.Send();
-            // Disabling the timer makes the message go once. Clearing active hides it from the
-            // Pending list, but it stays in the timers list.
+            // Disabling the timer first makes the message go once, even when sending fails.
+            // Clearing active hides it from the Pending list, but it stays in the timers list.
             timer.Enabled = false;
             this.active = false;
+            try
+            {
+                sms.Send();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(
+                    String.Format("SMS to {0} could not be sent: {1}", recipient, ex.Message), "DelayedSMSSender",
+                    MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -68,6 +69,18 @@ namespace DelayedSMSSender_CF2.Tests
             Wait(1);
             Assert.Equal("SMS to +15550100: late" + NL, sent.ToString());
             Assert.Equal("Please choose a time less than 24 days ahead!", Send(1, "far", TimeSpan.FromDays(25)));
+        }
+
+        [Fact]
+        public void FailedSendIsToldOnceAndNotRetried()
+        {
+            Start();
+            Send(0, "hello", TimeSpan.FromSeconds(1));
+            // A closed writer stands for a radio that can't send.
+            sent.Close();
+            Assert.StartsWith("SMS to Alice Archer <+15550100> could not be sent", Box(() => Wait(1.5)));
+            delaytimer d = Get<List<delaytimer>>(main, "timers").Single();
+            Assert.False(d.timer.Enabled || d.active);
         }
 
         [Fact]
