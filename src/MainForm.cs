@@ -274,6 +274,7 @@ namespace DelayedSMSSender_CF2
                 // form's timers.
                 p.timers = timers;
                 p.ShowDialog();
+                p.Dispose();
             }
         }
     }
