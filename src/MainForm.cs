@@ -158,7 +158,6 @@ namespace DelayedSMSSender_CF2
                 // Setting the index raises SelectedIndexChanged, which sets the picker to 15
                 // minutes from now. This is skipped when expired, leaving the delay unset.
                 deltaChoice.SelectedIndex = 2;
-                if (this == null) { return; }
                 // Every input box is made 17 pixels narrower than the form.
                 int newWidth = this.Width - 17;
                 recipient.Width = newWidth;
