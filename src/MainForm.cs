@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Microsoft.WindowsMobile.PocketOutlook;
 using Microsoft.WindowsMobile.Forms;
-using DelayedSMSSender_CF2;
 using InTheHand.Win32;
 
 namespace DelayedSMSSender_CF2
