@@ -41,7 +41,7 @@ namespace DelayedSMSSender_CF2
                 {
                     if (timer.active)
                     {
-                        this.listView_pending.Items.Add(new ListViewItem(String.Format("{0}", timer.recipient)));
+                        this.listView_pending.Items.Add(new ListViewItem(timer.recipient));
                     }
                 }
                 this.menuItem_delete.Enabled = true;
